@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BonusController : MonoBehaviour
+{
+    public GameObject randomBonusButton;
+
+    public void HideRandomBonusButton()
+    {
+        randomBonusButton.SetActive(false);
+    }
+}
