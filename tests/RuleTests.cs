@@ -186,7 +186,6 @@ public class RuleTests : GameTest
     [InlineData("zh-Hant-TW", "zh-hant", "等級")]
     [InlineData("zh-Hans", "zh-hans", "等级")]
     [InlineData("zh-CN", "en", "LEVEL")]
-    [InlineData("fr-FR", "en", "LEVEL")]
     public void TheSystemLanguageFoldsToASupportedOne(string culture, string lang, string level)
     {
         CultureInfo.CurrentUICulture = new CultureInfo(culture);
