@@ -86,10 +86,6 @@ namespace UnityEngine
             transform.gameObject = this;
             this.components.Add(transform);
             Engine.Register(this);
-            foreach (var type in components.Where(t => t != typeof(RectTransform)))
-            {
-                AddComponent(type);
-            }
         }
 
         public bool activeSelf { get { return active; } }
@@ -128,15 +124,10 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component
         {
-            return (T)AddComponent(typeof(T));
-        }
-
-        public Component AddComponent(Type type)
-        {
-            var c = (Component)Activator.CreateInstance(type);
+            var c = Activator.CreateInstance<T>();
             c.gameObject = this;
             // Like the engine's serializer, a new component holds empty lists rather than null ones.
-            foreach (var f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
+            foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
                 if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) && f.GetValue(c) == null)
                 {
