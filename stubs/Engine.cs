@@ -71,7 +71,7 @@ namespace UnityEngine
 
         static List<Component> Active()
         {
-            return objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).Where(c => c.awoken).ToList();
+            return ActiveObjects().SelectMany(go => go.components).Where(c => c.awoken).ToList();
         }
 
         /// <summary>

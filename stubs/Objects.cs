@@ -50,21 +50,7 @@ namespace UnityEngine
         /// <summary>The first component of the type on an active object of the scene.</summary>
         public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (var go in Engine.objects)
-            {
-                if (!go.activeInHierarchy)
-                {
-                    continue;
-                }
-                foreach (var c in go.components)
-                {
-                    if (c is T t)
-                    {
-                        return t;
-                    }
-                }
-            }
-            return null;
+            return Engine.ActiveObjects().SelectMany(go => go.components).OfType<T>().FirstOrDefault();
         }
     }
 
