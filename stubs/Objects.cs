@@ -246,10 +246,15 @@ namespace UnityEngine
     public class Transform : Component
     {
         private Transform parentTransform;
+        private Vector3 offset;
         internal readonly List<Transform> children = new List<Transform>();
 
-        /// <summary>World position; the stand-in keeps no local offsets.</summary>
-        public Vector3 position { get; set; }
+        /// <summary>World position; a child keeps its offset from its parent, so it moves with it.</summary>
+        public Vector3 position
+        {
+            get { return parentTransform == null ? offset : parentTransform.position + offset; }
+            set { offset = parentTransform == null ? value : value - parentTransform.position; }
+        }
 
         public Quaternion rotation { get; set; } = Quaternion.identity;
 
@@ -258,9 +263,11 @@ namespace UnityEngine
             get { return parentTransform; }
             set
             {
+                var world = position;
                 parentTransform?.children.Remove(this);
                 parentTransform = value;
                 value?.children.Add(this);
+                position = world;
             }
         }
 
