@@ -41,7 +41,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        private static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "idle-game");
+        private static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "idle-game");
 
         public static int targetFrameRate;
 
