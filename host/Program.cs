@@ -109,8 +109,8 @@ public static class Program
         return true;
     }
 
-    /// <summary>The screen as text: each visible text, slider and button, and each sprite in view.</summary>
-    static void Show()
+    /// <summary>The screen as text: each visible text, slider, button and image, and each sprite in view.</summary>
+    public static void Show()
     {
         Console.WriteLine("--- screen ---");
         foreach (var go in Engine.ActiveObjects())
@@ -118,6 +118,7 @@ public static class Program
             var text = go.GetComponent<Text>();
             var slider = go.GetComponent<Slider>();
             var button = go.GetComponent<Button>();
+            var image = go.GetComponent<Image>();
             var sprite = go.GetComponent<SpriteRenderer>();
             if (text != null && InView(go))
             {
@@ -131,9 +132,13 @@ public static class Program
             {
                 Console.WriteLine(PathOf(go) + ": button" + (button.interactable ? "" : " (not usable)"));
             }
+            if (image != null && InView(go))
+            {
+                Console.WriteLine(PathOf(go) + ": image " + (image.sprite == null ? "no sprite" : image.sprite.name));
+            }
             if (sprite != null && InView(go))
             {
-                Console.WriteLine(go.name + ": " + (sprite.sprite == null ? "no sprite" : sprite.sprite.name) + " at " + (Vector2)go.transform.position);
+                Console.WriteLine(PathOf(go) + ": " + (sprite.sprite == null ? "no sprite" : sprite.sprite.name) + " at " + (Vector2)go.transform.position);
             }
         }
         Console.WriteLine("--------------");

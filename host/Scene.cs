@@ -66,7 +66,8 @@ public static class Scene
         var paddle = World("Paddle", null, 0, 0);
         var paddleController = paddle.AddComponent<PaddleController>();
         paddleController.anim = paddle.AddComponent<Animator>();
-        paddleController.rend = Sprite(paddle, "Paddle");
+        Sprite(paddle, "Paddle");
+        paddleController.rend = Sprite(World("Skin", paddle.transform, 0, 0), null);
         paddleController.hitPatricles = Effect("HitParticles", paddle.transform);
         paddle.AddComponent<BoxCollider2D>().size = new Vector2(0.1f, 0.8f);
         paddles.paddlePrefab = Engine.Prefab(paddle);
@@ -75,7 +76,8 @@ public static class Scene
         var ball = World("Ball", null, 0, 0);
         var ballController = ball.AddComponent<BallController>();
         ballController.game = game;
-        ballController.rend = Sprite(ball, "Ball");
+        Sprite(ball, "Ball");
+        ballController.rend = Sprite(World("Skin", ball.transform, 0, 0), null);
         ball.AddComponent<Rigidbody2D>();
         ball.AddComponent<CircleCollider2D>().radius = 0.15f;
         balls.ballPrefab = Engine.Prefab(ball);
@@ -158,8 +160,8 @@ public static class Scene
         // The collection, its panels and the background's red ring.
         collection.locale = local;
         var open = Button("CollectionOpen", null, collection.ShowCollectonPanel, local.collection);
-        collection.collectionRedRing = Effect("CollectionRedRing", open.transform);
-        collection.bgController.bgRedRing = Effect("BGRedRing", null);
+        collection.collectionRedRing = Marker("CollectionRedRing", open.transform);
+        collection.bgController.bgRedRing = Marker("BGRedRing", null);
         collection.diamondsCountText.Add(Label("Diamonds", null, "x0"));
         collection.collectionPanel = Panel("CollectionPanel", local.collection);
         collection.collecttableRawContent = Ui("Content", collection.collectionPanel.transform).transform;
@@ -243,14 +245,23 @@ public static class Scene
     static SpriteRenderer Sprite(GameObject go, string sprite)
     {
         var renderer = go.AddComponent<SpriteRenderer>();
-        renderer.sprite = new Sprite { name = sprite };
+        renderer.sprite = sprite == null ? null : new Sprite { name = sprite };
         return renderer;
     }
 
-    /// <summary>A particle effect or a marker: an object that is only shown or hidden.</summary>
+    /// <summary>A particle effect: an object that is only shown or hidden.</summary>
     static GameObject Effect(string name, Transform parent)
     {
         var go = World(name, parent, 0, 0);
+        go.SetActive(false);
+        return go;
+    }
+
+    /// <summary>A marker that the game shows or hides for the player: a blank placeholder image.</summary>
+    static GameObject Marker(string name, Transform parent)
+    {
+        var go = Ui(name, parent);
+        go.AddComponent<Image>().sprite = new Sprite { name = name };
         go.SetActive(false);
         return go;
     }
@@ -306,7 +317,7 @@ public static class Scene
         upgrades.levelTexts.Add(Label("Level", button.transform, ""));
         upgrades.amountTexts.Add(Label("Amount", button.transform, ""));
         effect = Effect("Effect", button.transform);
-        videoBadge = Effect("VideoBadge", button.transform);
+        videoBadge = Marker("VideoBadge", button.transform);
         return button;
     }
 }
