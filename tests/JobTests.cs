@@ -209,6 +209,20 @@ public class JobTests : GameTest
     }
 
     [Fact]
+    public void TheScreenListsImagesShownMarkersAndSkinsWhereTheirBodiesAre()
+    {
+        Pinata(0).collectable = 2;
+        BreakPinata(Pinata(0));
+        Wait(0.5f);
+        Program.Show();
+        var screen = Output.ToString();
+        Assert.Contains("NewCollectablePanel/Image: image Collectable2", screen);
+        Assert.Contains("CollectionOpen/CollectionRedRing: image CollectionRedRing", screen);
+        Assert.DoesNotContain("VideoBadge", screen);
+        Assert.Contains("Ball(Clone)/Skin: no sprite at " + (Vector2)game.balls.balls[0].transform.position, screen);
+    }
+
+    [Fact]
     public void EverySecondBrokenPinataUnlocksTheNextSkin()
     {
         BreakPinata(Pinata(0));
@@ -223,6 +237,8 @@ public class JobTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("lastSkinNum"));
         Assert.Equal(2, game.skins.PinatasBeforeNextSkin);
         Assert.Equal("Skin0", game.balls.balls[0].rend.sprite.name);
+        Assert.Equal("Ball", game.balls.balls[0].GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("Paddle", game.paddles.paddles[0].GetComponent<SpriteRenderer>().sprite.name);
         Assert.True(game.balls.balls[0].hasSkin);
         Assert.True(game.skins.nextPaddleImage.gameObject.activeSelf);
         Assert.Equal("Skin1", game.skins.nextPaddleImage.sprite.name);
