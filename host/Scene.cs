@@ -67,7 +67,7 @@ public static class Scene
         var paddleController = paddle.AddComponent<PaddleController>();
         paddleController.anim = paddle.AddComponent<Animator>();
         Sprite(paddle, "Paddle");
-        paddleController.rend = Sprite(World("Skin", paddle.transform, 0, 0), null);
+        paddleController.rend = World("Skin", paddle.transform, 0, 0).AddComponent<SpriteRenderer>();
         paddleController.hitPatricles = Effect("HitParticles", paddle.transform);
         paddle.AddComponent<BoxCollider2D>().size = new Vector2(0.1f, 0.8f);
         paddles.paddlePrefab = Engine.Prefab(paddle);
@@ -77,7 +77,7 @@ public static class Scene
         var ballController = ball.AddComponent<BallController>();
         ballController.game = game;
         Sprite(ball, "Ball");
-        ballController.rend = Sprite(World("Skin", ball.transform, 0, 0), null);
+        ballController.rend = World("Skin", ball.transform, 0, 0).AddComponent<SpriteRenderer>();
         ball.AddComponent<Rigidbody2D>();
         ball.AddComponent<CircleCollider2D>().radius = 0.15f;
         balls.ballPrefab = Engine.Prefab(ball);
@@ -245,7 +245,7 @@ public static class Scene
     static SpriteRenderer Sprite(GameObject go, string sprite)
     {
         var renderer = go.AddComponent<SpriteRenderer>();
-        renderer.sprite = sprite == null ? null : new Sprite { name = sprite };
+        renderer.sprite = new Sprite { name = sprite };
         return renderer;
     }
 
