@@ -111,11 +111,12 @@ public class GameController : MonoBehaviour
         Application.targetFrameRate = 60;
         SaveLoad.Load();
         SaveLoadCollection.Load();
-        // The flag is a fresh instance field, so this branch runs on every Awake and overwrites
-        // the saved launch time each time.
+        // The flag is kept in PlayerPrefs, so the launch time is saved on the first launch only.
+        isFirstLanuchSaved = PlayerPrefs.GetInt("isFirstLanuchSaved") == 1;
         if(!isFirstLanuchSaved)
         { 
             isFirstLanuchSaved = true;
+            PlayerPrefs.SetInt("isFirstLanuchSaved", 1);
             SaveLoad.savedGame.firstLaunchDateTime = System.DateTime.Now;
         }
         
@@ -167,9 +168,10 @@ public class GameController : MonoBehaviour
     {
         if (!focus)
         {
-            // Only SaveLoad is saved on losing focus; the collection data waits for OnDisable or
-            // OnDestroy.
+            // The app may be killed in the background without OnDisable or OnDestroy, so both
+            // saves are written here.
             SaveLoad.Save();
+            SaveLoadCollection.Save();
         }
     }
 }

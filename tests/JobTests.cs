@@ -269,8 +269,10 @@ public class JobTests : GameTest
         game.idle.AddScorePerHit();
         game.pinata.collection.DiamondsCount = 7;
         int score = game.Score;
+        var firstLaunch = SaveLoad.savedGame.firstLaunchDateTime;
         Engine.Quit();
         Start();
+        Assert.Equal(firstLaunch, SaveLoad.savedGame.firstLaunchDateTime);
         Assert.Equal(score, game.Score);
         Assert.Equal(score.ToString(), TextOf("Score"));
         Assert.Equal("500", TextOf("BestScore"));
@@ -281,14 +283,14 @@ public class JobTests : GameTest
         Assert.Equal(3, game.idle.paddleSlider.maxValue);
         Assert.Equal(7, game.pinata.collection.DiamondsCount);
 
-        // Losing focus saves the game, not the collection.
+        // Losing focus saves the game and the collection, for an app killed in the background.
         game.Score = 20;
         game.pinata.collection.DiamondsCount = 9;
         Engine.Focus(false);
         Engine.Clear();
         Start();
         Assert.Equal(20, game.Score);
-        Assert.Equal(7, game.pinata.collection.DiamondsCount);
+        Assert.Equal(9, game.pinata.collection.DiamondsCount);
     }
 
     [Fact]
