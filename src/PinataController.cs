@@ -27,13 +27,18 @@ public class PinataController : MonoBehaviour
         }
         set
         {
+            // A pinata already at 0 has broken; hits before it is moved away break it no more.
+            bool isBroken = amount <= 0;
             amount = value;
             // Zero or below clamps to 0 and breaks the pinata. The text is set afterwards, so it
             // shows 0.
             if (amount <= 0)
             {
                 amount = 0;
-                Disappear();
+                if (!isBroken)
+                {
+                    Disappear();
+                }
             }
             amountText.text = manager.game.upgrades.FormatToK(amount);
         }

@@ -59,9 +59,12 @@ public class JobTests : GameTest
         Assert.Equal(1, game.Score);
         Assert.Equal("19", Pinata(0).amountText.text);
 
-        BreakPinata(Pinata(0));
-        // The last hit scores 1, the break pays baseAmount / 3.
-        Assert.Equal(1 + 1 + 20 / 3, game.Score);
+        // A ball breaks it, and a tap in the same frame scores 1 but does not break it again.
+        Pinata(0).Amount = 1;
+        Pinata(0).HitByBall(Vector2.zero);
+        Assert.True(Program.Tap("Pinata0"));
+        // The last hits score 1 each, the break pays baseAmount / 3.
+        Assert.Equal(1 + 1 + 1 + 20 / 3, game.Score);
         Assert.Equal(1000, Pinata(0).transform.position.y);
         Assert.Equal(1, game.skins.PinatasBeforeNextSkin);
         Assert.False(Program.Tap("Pinata0"));
