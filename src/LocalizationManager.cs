@@ -187,9 +187,9 @@ public class LocalizationManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Gives a rough code first and swaps in a Chinese script tag only when the locale states one.
-    /// For example, "zh_Hant_TW" becomes "zh-hant-tw" and lang is set to "zh-hant", while "zh_CN"
-    /// leaves lang as "zh", which InitLocalStrings then turns into "en".
+    /// Gives a rough code first and swaps in a Chinese script tag, from the locale's script or else
+    /// its region. For example, "zh_Hant_TW" becomes "zh-hant-tw" and lang is set to "zh-hant";
+    /// "zh_CN" gives "zh-hans" and "zh_TW", "zh_HK" or "zh_MO" give "zh-hant".
     /// </summary>
     void SetLanguage()
     {
@@ -209,6 +209,10 @@ public class LocalizationManager : MonoBehaviour
             {
                 lang = "zh-hans";
             }
+        }
+        else if (lang == "zh")
+        {
+            lang = systemLang.Contains("-tw") || systemLang.Contains("-hk") || systemLang.Contains("-mo") ? "zh-hant" : "zh-hans";
         }
     }
 

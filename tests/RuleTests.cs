@@ -185,7 +185,9 @@ public class RuleTests : GameTest
     [Theory]
     [InlineData("zh-Hant-TW", "zh-hant", "等級")]
     [InlineData("zh-Hans", "zh-hans", "等级")]
-    [InlineData("zh-CN", "en", "LEVEL")]
+    [InlineData("zh-CN", "zh-hans", "等级")]
+    [InlineData("zh-TW", "zh-hant", "等級")]
+    [InlineData("fr-FR", "en", "LEVEL")]
     public void TheSystemLanguageFoldsToASupportedOne(string culture, string lang, string level)
     {
         CultureInfo.CurrentUICulture = new CultureInfo(culture);
