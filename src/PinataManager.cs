@@ -19,7 +19,7 @@ public class PinataManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        startPosition = new Vector2(0, (game.paddles.topWall.position.y - game.paddles.bottomWall.position.y) / 2);
+        startPosition = new Vector2(0, (game.paddles.topWall.position.y + game.paddles.bottomWall.position.y) / 2);
     }
 
     public void Appear(int _amount)

@@ -136,6 +136,10 @@ public class RuleTests : GameTest
         game.paddles.AddPaddle("left");
         game.paddles.AddPaddle("left");
         Assert.Equal(10f / 3, left.segmentLength, 4);
+        // A new paddle starts in the centre of its own segment.
+        Assert.Equal(25f / 3, left.paddles[2].transform.position.y, 3);
+        game.paddles.AddPaddle("top");
+        Assert.Equal(0, game.paddles.top.paddles[0].transform.position.x, 3);
 
         left.MovePaddle(0.1f, UnityEngine.Vector2.zero);
         left.MovePaddle(9.9f, UnityEngine.Vector2.zero);
@@ -149,6 +153,14 @@ public class RuleTests : GameTest
         left.MovePaddle(15, UnityEngine.Vector2.zero);
         Wait(2);
         Assert.Equal(10f / 3 - 0.3f, left.paddles[0].transform.position.y, 3);
+
+        // The pinata's start is midway between the top and bottom walls.
+        Start(g =>
+        {
+            g.paddles.topWall.position = new UnityEngine.Vector3(0, 5, 0);
+            g.paddles.bottomWall.position = new UnityEngine.Vector3(0, -5, 0);
+        });
+        Assert.Equal(0, game.pinata.startPosition.y);
     }
 
     [Fact]
