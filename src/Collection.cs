@@ -115,7 +115,7 @@ public class Collection : MonoBehaviour
         newCollectablePanel.GetComponent<Animator>().SetTrigger("Show");
         // The count is raised here but not written back to the saved game, unlike GetCollectable.
         collectableCounts[index]++;
-        LeanTween.delayedCall(2f, () =>
+        LeanTween.delayedCall(this.gameObject, 2f, () =>
         {
             newCollectablePanel.GetComponent<Animator>().SetTrigger("Hide");
         });

@@ -18,10 +18,11 @@ public class PaddleController : MonoBehaviour
 
     public void MoveTo(float coord)
     {
-        // A new tween starts when none is running on this paddle, so a different target that
-        // arrives mid-move is dropped.
+        // A new tween starts when none is running on this paddle, or for the same target again, so
+        // a different target that arrives mid-move is dropped.
         if (!LeanTween.isTweening(this.gameObject) || Mathf.Approximately(coord, lastTargetCoord))
         {
+            lastTargetCoord = coord;
             if (isVertical)
             {
                 // Duration is reaction / Energy; Energy is never below 0.8, so there is no

@@ -96,6 +96,12 @@ public static class LeanTween
         return Add(null, 0, 1, delayTime).setOnComplete(callback);
     }
 
+    /// <summary>A delayed call bound to gameObject, so cancelling that object cancels it.</summary>
+    public static LTDescr delayedCall(GameObject gameObject, float delayTime, Action callback)
+    {
+        return Add(gameObject, 0, 1, delayTime).setOnComplete(callback);
+    }
+
     public static LTDescr moveX(GameObject gameObject, float to, float time)
     {
         var tween = Add(gameObject, gameObject.transform.position.x, to, time);
