@@ -40,8 +40,9 @@ public class Wall
         // moved. A length of 6 with 3 paddles gives 2 each.
         segmentLength = totalLength / paddles.Count;
 
-        var x = isVertical ? position.x : begin + paddles.IndexOf(paddle) * segmentLength + segmentLength / 2;
-        var y = !isVertical ? position.y : begin + paddles.IndexOf(paddle) * segmentLength + segmentLength / 2;
+        var centre = begin + paddles.IndexOf(paddle) * segmentLength + segmentLength / 2;
+        var x = isVertical ? position.x : centre;
+        var y = !isVertical ? position.y : centre;
         paddle.transform.position = new Vector2(x, y);
     }
 

@@ -93,7 +93,7 @@ public static class LeanTween
 
     public static LTDescr delayedCall(float delayTime, Action callback)
     {
-        return Add(null, 0, 1, delayTime).setOnComplete(callback);
+        return delayedCall(null, delayTime, callback);
     }
 
     /// <summary>A delayed call bound to gameObject, so cancelling that object cancels it.</summary>
