@@ -77,10 +77,10 @@ public class PaddleManager : MonoBehaviour
         // Each playable line is inset from its wall transform: 0.16 on the sides, 0.12 at the top,
         // 0.11 at the bottom. Vertical walls span bottom y to top y, and horizontal walls span
         // left x to right x.
-        left = new Wall(true, leftWall.position + Vector3.right * 0.16f, verticalDistance, (float)bottomWall.position.y, (float)topWall.position.y);
-        right = new Wall(true, rightWall.position - Vector3.right * 0.16f, verticalDistance, (float)bottomWall.position.y, (float)topWall.position.y);
-        top = new Wall(false, topWall.position - Vector3.up * 0.12f, horizontalDistance, (float)leftWall.position.x, (float)rightWall.position.x);
-        bottom = new Wall(false, bottomWall.position + Vector3.up * 0.11f, horizontalDistance, (float)leftWall.position.x, (float)rightWall.position.x);
+        left = new Wall(true, leftWall.position + Vector3.right * 0.16f, verticalDistance, bottomWall.position.y, topWall.position.y);
+        right = new Wall(true, rightWall.position - Vector3.right * 0.16f, verticalDistance, bottomWall.position.y, topWall.position.y);
+        top = new Wall(false, topWall.position - Vector3.up * 0.12f, horizontalDistance, leftWall.position.x, rightWall.position.x);
+        bottom = new Wall(false, bottomWall.position + Vector3.up * 0.11f, horizontalDistance, leftWall.position.x, rightWall.position.x);
 
     }
 
@@ -147,14 +147,11 @@ public class PaddleManager : MonoBehaviour
             if (wall.isVertical)
             {
                 // Vertical walls steer by the crossing's y, horizontal walls by its x.
-                var z = alarm[0].y;
-                wall.MovePaddle(z, alarm[1]);
+                wall.MovePaddle(alarm[0].y, alarm[1]);
             }
             else
             {
-                var z = alarm[0].x;
-
-                wall.MovePaddle(z, alarm[1]);
+                wall.MovePaddle(alarm[0].x, alarm[1]);
             }
         }
         // The list is cleared after the loop, because changing it during foreach would throw.
@@ -204,7 +201,7 @@ public class PaddleManager : MonoBehaviour
         string wall = wallRotator[nextWall];
         AddPaddle(wall);
         // Paddles go round-robin: left, right, top, bottom, then the fifth goes left again.
-        nextWall = (nextWall + 1) % 4;
+        nextWall = (nextWall + 1) % wallRotator.Length;
         // Skins are applied again so the new paddle can receive one.
         game.skins.SetSkins();
     }
