@@ -144,8 +144,7 @@ public class Collection : MonoBehaviour
 
     public int AddCollectableToPinjata()
     {
-        int randindex = UnityEngine.Random.Range(0, collectables.Count);
-        return randindex;
+        return UnityEngine.Random.Range(0, collectables.Count);
     }
 
     public void CollectDiamonds(bool isDouble)

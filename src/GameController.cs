@@ -120,7 +120,7 @@ public class GameController : MonoBehaviour
             SaveLoad.savedGame.firstLaunchDateTime = System.DateTime.Now;
         }
         
-        Debug.Log((float)Screen.width / (float)Screen.height);
+        Debug.Log((float)Screen.width / Screen.height);
         // Resetting happens after loading but before values are read, so the properties below pick
         // up the reset data.
         if (isResetSaves)

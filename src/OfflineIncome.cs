@@ -143,7 +143,6 @@ public class OfflineIncome : MonoBehaviour
     /// </summary>
     int minutesFromLastIncome()
     {
-        var mins = (int) ((DateTime.Now - SaveLoad.savedGame.lastOfflineIncomeDateTime).TotalMinutes);
-        return mins;
+        return (int) ((DateTime.Now - SaveLoad.savedGame.lastOfflineIncomeDateTime).TotalMinutes);
     }
 }
