@@ -3,7 +3,7 @@ using System.Globalization;
 using System.IO;
 using Xunit;
 
-/// <summary>The rules that the jobs rest on, related cases together.</summary>
+/// <summary>The rules that the gameplay rests on, related cases together.</summary>
 public class RuleTests : GameTest
 {
     [Fact]

@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of the game, played through the scene as the host builds it.</summary>
-public class JobTests : GameTest
+/// <summary>One test for each thing the player does, played through the scene as the host builds it.</summary>
+public class GameplayTests : GameTest
 {
     [Fact]
     public void StartingANewGameSetsUpTheBoard()
